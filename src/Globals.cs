@@ -1,0 +1,11 @@
+namespace PowerPointAddIn
+{
+    internal sealed partial class Globals
+    {
+        private Globals()
+        {
+        }
+
+        internal static ThisAddIn ThisAddIn;
+    }
+}
