@@ -51,9 +51,13 @@ namespace PowerPointAddIn.Tests
         private List<Dictionary<string, string>> Jobs()
         {
             string log = Path.Combine(home, "jobs.log");
-            return (File.Exists(log) ? File.ReadAllLines(log) : new string[0]).Select(line => line.Split('\t').Skip(1)
-                .ToDictionary(field => field.Split('=')[0], field => field.Substring(field.IndexOf('=') + 1))
-                .Concat(new[] { new KeyValuePair<string, string>("kind", line.Split('\t')[0]) }).ToDictionary(p => p.Key, p => p.Value)).ToList();
+            return (File.Exists(log) ? File.ReadAllLines(log) : new string[0]).Select(line =>
+            {
+                string[] fields = line.Split('\t');
+                Dictionary<string, string> job = fields.Skip(1).ToDictionary(field => field.Split('=')[0], field => field.Substring(field.IndexOf('=') + 1));
+                job["kind"] = fields[0];
+                return job;
+            }).ToList();
         }
 
         /// <summary>
