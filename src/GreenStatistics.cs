@@ -19,6 +19,8 @@ namespace PowerPointAddIn
 
         public void ShowStatistics(RaveClient raveClient)
         {
+            if (raveClient == null)
+                return;
             int greenJobs, greenPages, allJobs, allPages;
             raveClient.GetGreenStatistics(out greenJobs, out greenPages, out allJobs, out allPages);
             MessageBox.Show(String.Format(m_ResourceManager.GetString("Green statistics"), greenJobs, allJobs, greenPages, allPages),

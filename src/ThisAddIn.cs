@@ -305,8 +305,8 @@ namespace PowerPointAddIn
                     // localized range, what and order strings. Otherwise they stay null and never
                     // match any comparison.
                     SetResourcesLanguage(m_ResourceManager);
-                    raveClient = new RaveClient();
                     InitializePrintSettings();
+                    raveClient = new RaveClient();
                     if (raveClient != null)
                     {
                         currentTemplateIndex = ReadLastTemplate();
@@ -459,7 +459,8 @@ namespace PowerPointAddIn
                 {
                     bGreen = false;
                 }
-                raveClient.SetLastTemplate(TemplateIndexer, currentTemplateIndex);
+                if (raveClient != null)
+                    raveClient.SetLastTemplate(TemplateIndexer, currentTemplateIndex);
             }
 
             public print_Settings GetPrintSettings() { return printSettings; }
@@ -532,8 +533,9 @@ namespace PowerPointAddIn
 
                         }
                     }
-                    catch
+                    catch (Exception exception)
                     {
+                        MessageBox.Show(exception.Message);
                     }
                 }
             }
@@ -567,8 +569,9 @@ namespace PowerPointAddIn
                                 false, -1, opts.FitToOverrideSize,printSettings.print_copies);
                         }
                     }
-                    catch
+                    catch (Exception exception)
                     {
+                        MessageBox.Show(exception.Message);
                     }
                 }
             }
@@ -599,8 +602,9 @@ namespace PowerPointAddIn
                                                    bGreen, currentTemplateIndexToPass, opts.FitToOverrideSize,printSettings.print_copies);
                         }
                     }
-                    catch
+                    catch (Exception exception)
                     {
+                        MessageBox.Show(exception.Message);
                     }
                 }
             }
@@ -634,8 +638,9 @@ namespace PowerPointAddIn
                                 RefreshTemplates();
                         }
                     }
-                    catch
+                    catch (Exception exception)
                     {
+                        MessageBox.Show(exception.Message);
                     }
                 }
 
@@ -667,13 +672,16 @@ namespace PowerPointAddIn
             }
             /// <summary>
             /// Returns the options on success and puts the output file in sInFile. It returns null
-            /// when conversion does not report 1, or when a custom page range cannot be parsed.
+            /// when there is no client, when conversion does not report 1, or when a custom page
+            /// range cannot be parsed.
             /// </summary>
             private PowerPointConvertOptions ConvertToPDF_PS(ref string sInFile, bool bPrint)
             {
                 object missing = System.Type.Missing;
                 Microsoft.Office.Interop.PowerPoint.Presentation     sourceDoc = application.ActivePresentation;
                 PowerPointConvertOptions opts = new PowerPointConvertOptions();
+                if (raveClient == null)
+                    return null;
 
                 // The temporary folder must exist before a file name inside it is handed to the
                 // converter.
