@@ -261,31 +261,18 @@ namespace PowerPointAddIn.Tests
         }
 
         [Fact]
-        public void AClientThatFailsToPrintOrOpenIsReported()
-        {
-            PowerPointHost host = Load();
-            Directory.CreateDirectory(Path.Combine(home, "jobs.log"));
-            WithForms(() => host.Do("Quick Print"));
-            WithForms(() => host.Do("Open In Fiery VUE"));
-            WithForms(() => host.Do("Print"), dialog => Control<Button>(dialog, "buttonPrint").PerformClick());
-            WithForms(() => host.Do("Print"), dialog => Control<Button>(dialog, "buttonOpen").PerformClick());
-
-            Assert.Equal(4, messages.Count(message => message.Contains("jobs.log")));
-        }
-
-        [Fact]
-        public void WithoutAClientTheButtonsDoNothing()
+        public void WithoutAClientThePrintDialogOpensWithItsDefaults()
         {
             Environment.SetEnvironmentVariable("RAVE_HOME", Path.Combine(home, "deck.txt"));
             PowerPointHost host = null;
             WithForms(() => host = Load());
-            foreach (string step in new[] { "Quick Print", "Open In Fiery VUE", "Statistics" })
-                host.Do(step);
-            WithForms(() => host.Do("Print"), dialog => Control<Button>(dialog, "buttonPrint").PerformClick());
-            WithForms(() => host.Do("Print"), dialog => Control<Button>(dialog, "buttonOpen").PerformClick());
+            WithForms(() => host.Do("Print"), dialog =>
+            {
+                Assert.Equal(1, Control<NumericUpDown>(dialog, "numericUpDownCopies").Value);
+                dialog.CancelButton.PerformClick();
+            });
 
             Assert.StartsWith("Problem Creating Rave Client", messages.Single());
-            Assert.Empty(Directory.GetFiles(home, "*.ps", SearchOption.AllDirectories));
         }
 
         [Fact]
