@@ -265,8 +265,7 @@ namespace PowerPointAddIn
             /// </summary>
             private Int32 ReadLastTemplate()
             {
-                Int32 iLastTemplateIndex = -1;
-                iLastTemplateIndex = raveClient.GetLastTemplate(TemplateIndexer);
+                Int32 iLastTemplateIndex = raveClient.GetLastTemplate(TemplateIndexer);
 
                 if (iLastTemplateIndex < 1 || iLastTemplateIndex > greenTemplateCount + normalTemplateCount)
                 {
@@ -289,7 +288,7 @@ namespace PowerPointAddIn
 
                 m_ResourceManager = LangCulture.GetResourceManager();
 
-                m_Culture = (CultureInfo) LangCulture;
+                m_Culture = LangCulture;
 
                 System.Threading.Thread.CurrentThread.CurrentUICulture = m_Culture;
 
@@ -677,7 +676,6 @@ namespace PowerPointAddIn
             /// </summary>
             private PowerPointConvertOptions ConvertToPDF_PS(ref string sInFile, bool bPrint)
             {
-                object missing = System.Type.Missing;
                 Microsoft.Office.Interop.PowerPoint.Presentation     sourceDoc = application.ActivePresentation;
                 PowerPointConvertOptions opts = new PowerPointConvertOptions();
                 if (raveClient == null)
@@ -938,7 +936,7 @@ namespace PowerPointAddIn
                 {
                     object missing = System.Reflection.Missing.Value;
                     // Add new command bar
-                                commandBarItem = (CommandBar)wordApp.CommandBars.Add(toolbarName, MsoBarPosition.msoBarTop, missing, true);
+                                commandBarItem = wordApp.CommandBars.Add(toolbarName, MsoBarPosition.msoBarTop, missing, true);
                                 commandBarItem.Visible = true;
                                 return commandBarItem;
                 }
