@@ -481,18 +481,18 @@ namespace PowerPointAddIn
                 printSettings.print_order = PAGE_ORDER_HZ;
                 printSettings.print_slide_per_page = "6";
             }
-            public void OnOpenInRaveClick(CommandBarButton barButton, ref bool someBool)
+            public void OnOpenInRaveClick(CommandBarButton barButton, ref bool cancelDefault)
             {
                 OpenInRaveButton();
             }
-            public void OnPrintClick(CommandBarButton barButton, ref bool someBool)
+            public void OnPrintClick(CommandBarButton barButton, ref bool cancelDefault)
             {
                 Print_Dialog pDialog = new Print_Dialog(this);
 
                 pDialog.InitializePrintSettings();
                 pDialog.ShowDialog();
             }
-            public void OnPrintClickMenu(CommandBarButton barButton, ref bool someBool)
+            public void OnPrintClickMenu(CommandBarButton barButton, ref bool cancelDefault)
             {
                 Print_Dialog pDialog = new Print_Dialog(this);
                 pDialog.InitializePrintSettings();
@@ -501,7 +501,7 @@ namespace PowerPointAddIn
             /// <summary>
             /// Always prints one copy, whatever printSettings.print_copies holds.
             /// </summary>
-            public void OnQuickPrintClick(CommandBarButton barButton, ref bool someBool)
+            public void OnQuickPrintClick(CommandBarButton barButton, ref bool cancelDefault)
             {
                 getTemplateInfo();
                 Microsoft.Office.Interop.PowerPoint.Presentation sourceDoc = application.ActivePresentation ;
@@ -538,12 +538,12 @@ namespace PowerPointAddIn
                     }
                 }
             }
-            public void OnGreenClick(CommandBarButton barButton, ref bool someBool)
+            public void OnGreenClick(CommandBarButton barButton, ref bool cancelDefault)
             {
                 GreenStatistics gStats = new GreenStatistics(m_ResourceManager);
                 gStats.ShowStatistics(raveClient);
             }
-            public void OnHelpClick(CommandBarButton barButton, ref bool someBool)
+            public void OnHelpClick(CommandBarButton barButton, ref bool cancelDefault)
             {
             }
 
@@ -929,14 +929,14 @@ namespace PowerPointAddIn
             /// The final true makes the bar temporary, so the host does not persist it. Any failure
             /// returns null.
             /// </summary>
-            private CommandBar CreateCommandBar(Microsoft.Office.Interop.PowerPoint.Application wordApp, string toolbarName)
+            private CommandBar CreateCommandBar(Microsoft.Office.Interop.PowerPoint.Application pptApp, string toolbarName)
             {
                 CommandBar commandBarItem = null;
                 try
                 {
                     object missing = System.Reflection.Missing.Value;
                     // Add new command bar
-                                commandBarItem = wordApp.CommandBars.Add(toolbarName, MsoBarPosition.msoBarTop, missing, true);
+                                commandBarItem = pptApp.CommandBars.Add(toolbarName, MsoBarPosition.msoBarTop, missing, true);
                                 commandBarItem.Visible = true;
                                 return commandBarItem;
                 }
